@@ -96,7 +96,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             item.Chart = chart;
             base.InsertItem(index, item);
-            chart.Invalidate();
         }
     }
 
