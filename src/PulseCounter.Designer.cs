@@ -426,7 +426,7 @@ namespace CYDENEX
                 this.chart1.Series[2].Points.Clear();
                 plot_clear = 0;
             }
-            if (bank == 0)
+            if (bank == 1)
             {
                 if (Convert.ToInt32(this.checkBox1.Checked) == 0)
                 {
@@ -606,7 +606,10 @@ namespace CYDENEX
         {
             Rectangle bounds = this.Bounds;
             Image image = new Bitmap(bounds.Width, bounds.Height);
-            Graphics.FromImage(image).CopyFromScreen(bounds.Left, bounds.Top, 0, 0, bounds.Size);
+            using (Graphics graphics = Graphics.FromImage(image))
+            {
+                graphics.CopyFromScreen(bounds.Left, bounds.Top, 0, 0, bounds.Size);
+            }
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = "bmp files (*.bmp)|*.bmp|All files (*.*)|*.*";
             dialog.FilterIndex = 1;
@@ -614,10 +617,13 @@ namespace CYDENEX
             dialog.OverwritePrompt = true;
             if ((dialog.ShowDialog() == DialogResult.OK) && (dialog.FileName != ""))
             {
-                FileStream fileToSave = (FileStream) dialog.OpenFile();
-                image.Save(fileToSave, ImageFormat.Bmp);
-                fileToSave.Close();
+                using (FileStream fileToSave = (FileStream) dialog.OpenFile())
+                {
+                    image.Save(fileToSave, ImageFormat.Bmp);
+                }
             }
+            dialog.Dispose();
+            image.Dispose();
         }
 
         private void button4_Click(object sender, EventArgs e)
@@ -758,7 +764,7 @@ namespace CYDENEX
                 {
                     do
                     {
-                        if (!char.IsDigit(text, num))
+                        if ((text[num] < '0') || (text[num] > '9'))
                         {
                             break;
                         }
@@ -780,8 +786,8 @@ namespace CYDENEX
                 }
                 else if (num == length)
                 {
-                    int borderWidth = Convert.ToInt32(this.textBox2.Text);
-                    if ((borderWidth > 0) && (borderWidth <= 5))
+                    int borderWidth;
+                    if (int.TryParse(this.textBox2.Text, out borderWidth) && (borderWidth > 0) && (borderWidth <= 5))
                     {
                         this.chart1.Series[0].BorderWidth = borderWidth;
                     }
@@ -810,7 +816,7 @@ namespace CYDENEX
                 {
                     do
                     {
-                        if (!char.IsDigit(text, num))
+                        if ((text[num] < '0') || (text[num] > '9'))
                         {
                             break;
                         }
@@ -832,8 +838,8 @@ namespace CYDENEX
                 }
                 else if (num == length)
                 {
-                    int borderWidth = Convert.ToInt32(this.textBox4.Text);
-                    if ((borderWidth > 0) && (borderWidth <= 5))
+                    int borderWidth;
+                    if (int.TryParse(this.textBox4.Text, out borderWidth) && (borderWidth > 0) && (borderWidth <= 5))
                     {
                         this.chart1.Series[1].BorderWidth = borderWidth;
                     }
@@ -862,7 +868,7 @@ namespace CYDENEX
                 {
                     do
                     {
-                        if (!char.IsDigit(text, num))
+                        if ((text[num] < '0') || (text[num] > '9'))
                         {
                             break;
                         }
@@ -884,8 +890,8 @@ namespace CYDENEX
                 }
                 else if (num == length)
                 {
-                    int borderWidth = Convert.ToInt32(this.textBox5.Text);
-                    if ((borderWidth > 0) && (borderWidth <= 5))
+                    int borderWidth;
+                    if (int.TryParse(this.textBox5.Text, out borderWidth) && (borderWidth > 0) && (borderWidth <= 5))
                     {
                         this.chart1.Series[2].BorderWidth = borderWidth;
                     }

@@ -9,8 +9,7 @@ namespace CYDENEX.Tests
     using System.Windows.Forms.DataVisualization.Charting;
     using Xunit;
 
-    // One form a test, shown and fed through Program.Join as the start feeds it. plotfunc draws the
-    // value of the pulse before the last one, so a fresh form first plots 0, then the speeds lag by one.
+    // One form a test, shown and fed through Program.Join as the start feeds it.
     public class PulseCounterTests : IDisposable
     {
         private readonly PulseCounter form = new PulseCounter();
@@ -33,9 +32,9 @@ namespace CYDENEX.Tests
             Find<CheckBox>("checkBox3").Checked = true;
             Find<CheckBox>("checkBox7").Checked = true;
             Feed("100 1", "200 1", "300 0", "400 0");
-            AssertPlotted(0, 0, 62.11, 31.06, 20.70);
-            AssertPlotted(1, 0, 62.11, 0, 0);
-            AssertPlotted(2, 0, 0, 31.06, 20.70);
+            AssertPlotted(0, 62.11, 31.06, 20.70, 15.53);
+            AssertPlotted(1, 62.11, 31.06, 0, 0);
+            AssertPlotted(2, 0, 0, 20.70, 15.53);
             Assert.Equal("62.11[m/s]", Find<Label>("label10").Text);
             Assert.Equal("223.60[km/h]", Find<Label>("label11").Text);
         }
@@ -46,7 +45,7 @@ namespace CYDENEX.Tests
             Enter("textBox10", "25");
             Enter("textBox3", "50");
             Feed("100 1", "200 1", "300 1", "250 1", "210 1");
-            AssertPlotted(0, 0, 31.06);
+            AssertPlotted(0, 31.06, 29.58);
             Assert.Equal(50, chart.ChartAreas[0].AxisY.Maximum);
             Enter("textBox3", "");
             Assert.Equal("50.0", Find<TextBox>("textBox3").Text);
@@ -60,7 +59,7 @@ namespace CYDENEX.Tests
             Assert.Equal("720.0", Find<TextBox>("textBox3").Text);
             Assert.Equal("[km/h]", Find<Label>("label7").Text);
             Feed("100 1", "100 1", "100 1");
-            AssertPlotted(0, 0, 223.60, 223.60);
+            AssertPlotted(0, 223.60, 223.60, 223.60);
         }
 
         [Fact]
@@ -69,7 +68,7 @@ namespace CYDENEX.Tests
             Find<ComboBox>("comboBox4").SelectedIndex = 2;
             Find<RadioButton>("radioButton2").Checked = true;
             Feed("100 1", "300 1", "200 1", "400 1");
-            Assert.Equal(31.06, Last(0), 2);
+            Assert.Equal(20.70, Last(0), 2);
             Find<RadioButton>("radioButton1").Checked = true;
             Feed("150 1", "500 1", "250 1", "400 1");
             Assert.Equal(12.42, Last(0), 2);
@@ -81,7 +80,7 @@ namespace CYDENEX.Tests
             Find<CheckBox>("checkBox6").Checked = true;
             Find<ComboBox>("comboBox3").SelectedIndex = 2;
             Feed("100 1", "200 1", "300 1", "400 1");
-            Assert.Equal((62.11 + 31.06 + 20.70) / 3, Last(0), 2);
+            Assert.Equal((31.06 + 20.70 + 15.53) / 3, Last(0), 2);
         }
 
         [Fact]
@@ -101,6 +100,8 @@ namespace CYDENEX.Tests
             Enter("textBox2", "5");
             Enter("textBox4", "");
             Enter("textBox5", "2");
+            EnterRefused("textBox2", "99999999999");
+            EnterRefused("textBox5", "\uFF13");
             Assert.Equal(new[] { 5, 1, 2 }, chart.Series.Select(s => s.BorderWidth));
             Assert.Equal("1", Find<TextBox>("textBox4").Text);
         }
@@ -123,7 +124,7 @@ namespace CYDENEX.Tests
             Feed("100 1", "200 1");
             Find<Button>("button4").PerformClick();
             string[] lines = File.ReadAllLines(path);
-            Assert.Equal(new[] { "      0      0.000", "      1     62.112" }, lines.Take(2));
+            Assert.Equal(new[] { "      0     62.112", "      1     31.056" }, lines.Take(2));
             Assert.Contains("Copyright", lines.Last());
             Assert.Equal(0, PulseCounter.log_flag);
             File.Delete(path);
@@ -152,6 +153,25 @@ namespace CYDENEX.Tests
             box.Text = text;
             typeof(PulseCounter).GetMethod(name + "_KeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(form, new object[] { box, new KeyPressEventArgs('\r') });
+        }
+
+        // Types an entry that the field refuses, presses Enter, then closes the error message.
+        private void EnterRefused(string name, string text)
+        {
+            int closed = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                {
+                    open.Close();
+                    closed++;
+                }
+            };
+            timer.Start();
+            Enter(name, text);
+            timer.Dispose();
+            Assert.Equal(1, closed);
         }
 
         // Replays the measurements (sampling time 1 us) through the device stand-in, then waits for the plots.
