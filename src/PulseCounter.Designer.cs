@@ -21,7 +21,6 @@ namespace CYDENEX
 
     public class PulseCounter : Form
     {
-        // Methods
         public PulseCounter()
         {
             this.InitializeComponent();
@@ -756,8 +755,7 @@ namespace CYDENEX
         {
             if (e.KeyChar == '\r')
             {
-                int num2;
-                int num = num2 = 0;
+                int num = 0;
                 int length = this.textBox2.Text.Length;
                 string text = this.textBox2.Text;
                 if (0 < length)
@@ -808,8 +806,7 @@ namespace CYDENEX
         {
             if (e.KeyChar == '\r')
             {
-                int num2;
-                int num = num2 = 0;
+                int num = 0;
                 int length = this.textBox4.Text.Length;
                 string text = this.textBox4.Text;
                 if (0 < length)
@@ -860,8 +857,7 @@ namespace CYDENEX
         {
             if (e.KeyChar == '\r')
             {
-                int num2;
-                int num = num2 = 0;
+                int num = 0;
                 int length = this.textBox5.Text.Length;
                 string text = this.textBox5.Text;
                 if (0 < length)
@@ -1237,7 +1233,6 @@ namespace CYDENEX
         private void count_calc2()
         {
             double num;
-            Convert.ToInt32(this.comboBox4.SelectedItem);
             int index = 0x13;
             do
             {
@@ -1307,8 +1302,7 @@ namespace CYDENEX
         private double filter_out()
         {
             double[] numArray = new double[20];
-            int num2;
-            int num = num2 = 0;
+            int num = 0;
             int num4 = Convert.ToInt32(this.comboBox4.SelectedItem);
             if (0 < num4)
             {
@@ -1360,7 +1354,6 @@ namespace CYDENEX
         }
 
 
-        // Fields
         private Chart chart1;
         private TextBox textBox1;
         private Button button3;
@@ -1436,7 +1429,6 @@ namespace CYDENEX
         public static double plotdata_A;
         public static double plotdata_B;
 
-        // Nested Types
         public delegate void AddDataDelegate();
     }
 }
