@@ -499,15 +499,9 @@ namespace CYDENEX
                 suml = plotdata2[0] + suml;
                 count = suml / num;
             }
-            Series series = this.chart1.Series[0];
-            double x = (double) main_counter;
-            series.Points.AddXY(x, count);
-            series = this.chart1.Series[1];
-            x = (double) main_counter;
-            series.Points.AddXY(x, count_p);
-            series = this.chart1.Series[2];
-            x = (double) main_counter;
-            series.Points.AddXY(x, count_m);
+            this.chart1.Series[0].Points.AddXY(main_counter, count);
+            this.chart1.Series[1].Points.AddXY(main_counter, count_p);
+            this.chart1.Series[2].Points.AddXY(main_counter, count_m);
             if (log_flag == 1)
             {
                 this.datalog(count);
@@ -616,7 +610,7 @@ namespace CYDENEX
             dialog.OverwritePrompt = true;
             if ((dialog.ShowDialog() == DialogResult.OK) && (dialog.FileName != ""))
             {
-                using (FileStream fileToSave = (FileStream) dialog.OpenFile())
+                using (Stream fileToSave = dialog.OpenFile())
                 {
                     image.Save(fileToSave, ImageFormat.Bmp);
                 }
@@ -706,8 +700,7 @@ namespace CYDENEX
             }
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Color color = dialog.Color;
-                this.chart1.Series[0].Color = color;
+                this.chart1.Series[0].Color = dialog.Color;
                 KeepColor = dialog.CustomColors;
                 color_flag = 1;
             }
@@ -725,8 +718,7 @@ namespace CYDENEX
             }
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Color color = dialog.Color;
-                this.chart1.Series[1].Color = color;
+                this.chart1.Series[1].Color = dialog.Color;
                 KeepColor = dialog.CustomColors;
                 color_flag = 1;
             }
@@ -744,8 +736,7 @@ namespace CYDENEX
             }
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Color color = dialog.Color;
-                this.chart1.Series[2].Color = color;
+                this.chart1.Series[2].Color = dialog.Color;
                 KeepColor = dialog.CustomColors;
                 color_flag = 1;
             }
@@ -1137,8 +1128,6 @@ namespace CYDENEX
 
         private void data_to_point()
         {
-            double num3;
-            double num4;
             if (Convert.ToInt32(this.checkBox1.Checked) == 0)
             {
                 if (ymin_data == 0.0)
@@ -1147,15 +1136,9 @@ namespace CYDENEX
                 }
                 else
                 {
-                    double num = 1000000.0 / Sampletime;
-                    double num2 = c0 * num;
-                    num3 = num2 / (fc * 2.0);
-                    ymin_point = num3 / ymin_data;
+                    ymin_point = c0 * (1000000.0 / Sampletime) / (fc * 2.0) / ymin_data;
                 }
-                double num6 = 1000000.0 / Sampletime;
-                double num7 = c0 * num6;
-                num3 = num7 / (fc * 2.0);
-                ymax_point = num3 / ymax_data;
+                ymax_point = c0 * (1000000.0 / Sampletime) / (fc * 2.0) / ymax_data;
             }
             else
             {
@@ -1165,15 +1148,9 @@ namespace CYDENEX
                 }
                 else
                 {
-                    double num8 = 1000000.0 / Sampletime;
-                    double num9 = c0 * num8;
-                    num4 = num9 / (fc * 2.0);
-                    ymin_point = (num4 / ymin_data) * 3.6;
+                    ymin_point = (c0 * (1000000.0 / Sampletime) / (fc * 2.0) / ymin_data) * 3.6;
                 }
-                double num10 = 1000000.0 / Sampletime;
-                double num11 = c0 * num10;
-                num3 = num11 / (fc * 2.0);
-                ymax_point = (num3 / ymax_data) * 3.6;
+                ymax_point = (c0 * (1000000.0 / Sampletime) / (fc * 2.0) / ymax_data) * 3.6;
             }
             this.chart1.Series[0].Points.AddXY(100000.0, -1.0);
             this.chart1.Series[1].Points.AddXY(100000.0, -1.0);
@@ -1182,36 +1159,31 @@ namespace CYDENEX
 
         private void textRewrite()
         {
-            double num;
-            double num2;
             this.textBox10.Clear();
             this.textBox3.Clear();
             if (Convert.ToInt32(this.checkBox1.Checked) == 0)
             {
-                ymin_data = Math.Floor((double) (ymin_data / 3.6));
+                ymin_data = Math.Floor(ymin_data / 3.6);
                 this.textBox10.AppendText(ymin_data.ToString("F1"));
-                ymax_data = Math.Floor((double) (ymax_data / 3.6));
+                ymax_data = Math.Floor(ymax_data / 3.6);
                 if (ymin_data >= ymax_data)
                 {
                     ymax_data += 1.0;
                 }
-                num2 = ymax_data;
-                this.textBox3.AppendText(num2.ToString("F1"));
+                this.textBox3.AppendText(ymax_data.ToString("F1"));
                 this.chart1.ChartAreas[0].AxisY.Minimum = ymin_data;
                 this.chart1.ChartAreas[0].AxisY.Maximum = ymax_data;
             }
             else
             {
-                ymin_data = Math.Floor((double) (ymin_data * 3.6));
-                num = ymin_data;
-                this.textBox10.AppendText(num.ToString("F1"));
-                ymax_data = Math.Floor((double) (ymax_data * 3.6));
+                ymin_data = Math.Floor(ymin_data * 3.6);
+                this.textBox10.AppendText(ymin_data.ToString("F1"));
+                ymax_data = Math.Floor(ymax_data * 3.6);
                 if (ymin_data >= ymax_data)
                 {
                     ymax_data += 1.0;
                 }
-                num = ymax_data;
-                this.textBox3.AppendText(num.ToString("F1"));
+                this.textBox3.AppendText(ymax_data.ToString("F1"));
                 this.chart1.ChartAreas[0].AxisY.Minimum = ymin_data;
                 this.chart1.ChartAreas[0].AxisY.Maximum = ymax_data;
             }
@@ -1227,7 +1199,7 @@ namespace CYDENEX
 
         private void chart1_MouseDown(object sender, MouseEventArgs e)
         {
-            this.chart1.ChartAreas[0].AxisX.ScaleView.Position = (double) (datamax - 1025);
+            this.chart1.ChartAreas[0].AxisX.ScaleView.Position = datamax - 1025;
         }
 
         private void count_calc2()
@@ -1251,9 +1223,7 @@ namespace CYDENEX
             }
             if (bank == 0)
             {
-                double num3 = 1000000.0 / (Sampletime * num);
-                double num4 = c0 * num3;
-                plotdata_A = num4 / (fc * 2.0);
+                plotdata_A = c0 * (1000000.0 / (Sampletime * num)) / (fc * 2.0);
                 bank = 1;
                 plotdata_phase[0] = (sbyte) direction;
                 if (plotdata_A > maxdata)
@@ -1264,20 +1234,15 @@ namespace CYDENEX
                 {
                     maxdata = plotdata_B;
                 }
-                num = maxdata;
-                this.label10.Text = num.ToString("f2") + "[m/s]";
-                num = maxdata * 3.6;
-                this.label11.Text = num.ToString("f2") + "[km/h]";
-                Thread thread = new Thread(new ThreadStart(this.pushQueueThread));
-                this.addDataRunner = thread;
-                thread.Start();
+                this.label10.Text = maxdata.ToString("f2") + "[m/s]";
+                this.label11.Text = (maxdata * 3.6).ToString("f2") + "[km/h]";
+                this.addDataRunner = new Thread(new ThreadStart(this.pushQueueThread));
+                this.addDataRunner.Start();
                 main_counter++;
             }
             else
             {
-                double num5 = 1000000.0 / (Sampletime * num);
-                double num6 = c0 * num5;
-                plotdata_B = num6 / (fc * 2.0);
+                plotdata_B = c0 * (1000000.0 / (Sampletime * num)) / (fc * 2.0);
                 bank = 0;
                 plotdata_phase[0] = (sbyte) direction;
                 if (plotdata_A > maxdata)
@@ -1288,13 +1253,10 @@ namespace CYDENEX
                 {
                     maxdata = plotdata_B;
                 }
-                num = maxdata;
-                this.label10.Text = num.ToString("f2") + "[m/s]";
-                num = maxdata * 3.6;
-                this.label11.Text = num.ToString("f2") + "[km/h]";
-                Thread thread2 = new Thread(new ThreadStart(this.pushQueueThread));
-                this.addDataRunner = thread2;
-                thread2.Start();
+                this.label10.Text = maxdata.ToString("f2") + "[m/s]";
+                this.label11.Text = (maxdata * 3.6).ToString("f2") + "[km/h]";
+                this.addDataRunner = new Thread(new ThreadStart(this.pushQueueThread));
+                this.addDataRunner.Start();
                 main_counter++;
             }
         }
