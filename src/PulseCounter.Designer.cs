@@ -91,10 +91,10 @@ namespace CYDENEX
             objArray2[13] = manager.GetString("comboBox4.Items13");
             objArray2[14] = manager.GetString("comboBox4.Items14");
             objArray2[15] = manager.GetString("comboBox4.Items15");
-            objArray2[0x10] = manager.GetString("comboBox4.Items16");
-            objArray2[0x11] = manager.GetString("comboBox4.Items17");
-            objArray2[0x12] = manager.GetString("comboBox4.Items18");
-            objArray2[0x13] = manager.GetString("comboBox4.Items19");
+            objArray2[16] = manager.GetString("comboBox4.Items16");
+            objArray2[17] = manager.GetString("comboBox4.Items17");
+            objArray2[18] = manager.GetString("comboBox4.Items18");
+            objArray2[19] = manager.GetString("comboBox4.Items19");
             Legend legend = new Legend();
             this.chart1 = new Chart();
             this.textBox1 = new TextBox();
@@ -165,15 +165,15 @@ namespace CYDENEX
             area.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
             area.AxisY.Title = "速度[m/s]";
             area.AxisY2.Enabled = AxisEnabled.False;
-            area.AxisY2.Interval = 0.84999999999999998;
+            area.AxisY2.Interval = 0.85;
             area.AxisY2.IntervalAutoMode = IntervalAutoMode.VariableCount;
             area.AxisY2.IsStartedFromZero = false;
-            area.AxisY2.LabelStyle.Interval = 0.82499999999999996;
+            area.AxisY2.LabelStyle.Interval = 0.825;
             area.AxisY2.MajorGrid.LineColor = Color.Red;
             area.AxisY2.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
-            area.AxisY2.Maximum = 1.6499999999999999;
+            area.AxisY2.Maximum = 1.65;
             area.AxisY2.MaximumAutoSize = 50f;
-            area.AxisY2.Minimum = 1.6499999999999999;
+            area.AxisY2.Minimum = 1.65;
             area.AxisY2.Title = "測定値[V]";
             area.BackColor = Color.Black;
             area.CursorX.IsUserSelectionEnabled = true;
@@ -506,7 +506,7 @@ namespace CYDENEX
             {
                 this.datalog(count);
             }
-            if (main_counter >= 0x400)
+            if (main_counter >= 1024)
             {
                 main_counter = 0;
                 this.chart1.Series[0].Points.Clear();
@@ -1032,7 +1032,7 @@ namespace CYDENEX
         {
             if ((stop_counter > 5) && (stop_counter < 20))
             {
-                pulseNumber = 0x5f5e100;
+                pulseNumber = 100000000;
                 this.count_calc2();
                 stop_counter++;
             }
@@ -1205,7 +1205,7 @@ namespace CYDENEX
         private void count_calc2()
         {
             double num;
-            int index = 0x13;
+            int index = 19;
             do
             {
                 plotdata[index] = plotdata[index - 1];
