@@ -414,9 +414,9 @@ namespace CYDENEX
 
         private void plotfunc()
         {
-            double count;
-            double count_p;
-            double count_m;
+            double speed;
+            double speed_approach;
+            double speed_leave;
             while (plot_clear == 1)
             {
                 main_counter = 0;
@@ -429,59 +429,59 @@ namespace CYDENEX
             {
                 if (Convert.ToInt32(this.checkBox1.Checked) == 0)
                 {
-                    count = plotdata_A;
+                    speed = plotdata_A;
                     if (plotdata_phase[0] == 1)
                     {
-                        count_p = plotdata_A;
-                        count_m = 0.0;
+                        speed_approach = plotdata_A;
+                        speed_leave = 0.0;
                     }
                     else
                     {
-                        count_p = 0.0;
-                        count_m = plotdata_A;
+                        speed_approach = 0.0;
+                        speed_leave = plotdata_A;
                     }
                 }
                 else
                 {
-                    count = plotdata_A * 3.6;
+                    speed = plotdata_A * 3.6;
                     if (plotdata_phase[0] == 1)
                     {
-                        count_p = plotdata_A * 3.6;
-                        count_m = 0.0;
+                        speed_approach = plotdata_A * 3.6;
+                        speed_leave = 0.0;
                     }
                     else
                     {
-                        count_p = 0.0;
-                        count_m = plotdata_A * 3.6;
+                        speed_approach = 0.0;
+                        speed_leave = plotdata_A * 3.6;
                     }
                 }
             }
             else if (Convert.ToInt32(this.checkBox1.Checked) == 0)
             {
-                count = plotdata_B;
+                speed = plotdata_B;
                 if (plotdata_phase[0] == 1)
                 {
-                    count_p = plotdata_B;
-                    count_m = 0.0;
+                    speed_approach = plotdata_B;
+                    speed_leave = 0.0;
                 }
                 else
                 {
-                    count_p = 0.0;
-                    count_m = plotdata_B;
+                    speed_approach = 0.0;
+                    speed_leave = plotdata_B;
                 }
             }
             else
             {
-                count = plotdata_B * 3.6;
+                speed = plotdata_B * 3.6;
                 if (plotdata_phase[0] == 1)
                 {
-                    count_p = plotdata_B * 3.6;
-                    count_m = 0.0;
+                    speed_approach = plotdata_B * 3.6;
+                    speed_leave = 0.0;
                 }
                 else
                 {
-                    count_p = 0.0;
-                    count_m = plotdata_B * 3.6;
+                    speed_approach = 0.0;
+                    speed_leave = plotdata_B * 3.6;
                 }
             }
             if (this.checkBox6.Checked)
@@ -495,16 +495,16 @@ namespace CYDENEX
                     suml = plotdata2[num3] + suml;
                     num3--;
                 }
-                plotdata2[0] = count;
+                plotdata2[0] = speed;
                 suml = plotdata2[0] + suml;
-                count = suml / num;
+                speed = suml / num;
             }
-            this.chart1.Series[0].Points.AddXY(main_counter, count);
-            this.chart1.Series[1].Points.AddXY(main_counter, count_p);
-            this.chart1.Series[2].Points.AddXY(main_counter, count_m);
+            this.chart1.Series[0].Points.AddXY(main_counter, speed);
+            this.chart1.Series[1].Points.AddXY(main_counter, speed_approach);
+            this.chart1.Series[2].Points.AddXY(main_counter, speed_leave);
             if (log_flag == 1)
             {
-                this.datalog(count);
+                this.datalog(speed);
             }
             if (main_counter >= 1024)
             {
@@ -1204,7 +1204,7 @@ namespace CYDENEX
 
         private void count_calc2()
         {
-            double num;
+            double count;
             int index = 19;
             do
             {
@@ -1215,15 +1215,15 @@ namespace CYDENEX
             plotdata[0] = pulseNumber;
             if (this.radioButton3.Checked)
             {
-                num = pulseNumber;
+                count = pulseNumber;
             }
             else
             {
-                num = this.filter_out();
+                count = this.filter_out();
             }
             if (bank == 0)
             {
-                plotdata_A = c0 * (1000000.0 / (Sampletime * num)) / (fc * 2.0);
+                plotdata_A = c0 * (1000000.0 / (Sampletime * count)) / (fc * 2.0);
                 bank = 1;
                 plotdata_phase[0] = (sbyte) direction;
                 if (plotdata_A > maxdata)
@@ -1242,7 +1242,7 @@ namespace CYDENEX
             }
             else
             {
-                plotdata_B = c0 * (1000000.0 / (Sampletime * num)) / (fc * 2.0);
+                plotdata_B = c0 * (1000000.0 / (Sampletime * count)) / (fc * 2.0);
                 bank = 0;
                 plotdata_phase[0] = (sbyte) direction;
                 if (plotdata_A > maxdata)
